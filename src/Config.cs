@@ -88,7 +88,7 @@ namespace TLExtract
             FormulaSearch fm1 = new FormulaSearch();
             fm1.Description = "S01E01";
             fm1.Test = "Serie.Name.S01E01.Complement";
-            fm1.Formula = @"s(\d+)\.?e(\d+)|s(\d+)\se(\d+)";
+            fm1.Formula = @"s(\d+)[\.\s]?e(\d+)";
 
             FormulaSearch fm2 = new FormulaSearch();
             fm2.Description = "1x01";

@@ -59,8 +59,7 @@ namespace TLExtract
             {
                 Match regexMatch = Regex.Match(seasonEpisodeStr, formula, regexOptions);
                 // Group 1 must hold digits; an empty or missing group makes Convert throw, which
-                // is swallowed and leaves 0. With fm1 and "s01 e02", group 1 is empty because the
-                // second alternative fills groups 3 and 4, so this returns 0.
+                // is swallowed and leaves 0.
                 season = Convert.ToInt32(regexMatch.Groups[1].Value);
             }
             catch
