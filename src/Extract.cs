@@ -18,15 +18,13 @@ namespace TLExtract
 
             // Extract: Config holds Windows paths, so "\" becomes the separator of this system.
             string tool = Path.Combine(Config.ExtractToolFolder.Replace('\\', Path.DirectorySeparatorChar), ExtractToolName);
+            string arguments = Config.ExtractToolArguments.Replace('\\', Path.DirectorySeparatorChar).Replace("<DIROUT>", "\"" + folder + "\"").Replace("<DIRFROM>", "\"" + folder + "\"");
             foreach (string extension in Config.Extensions)
             {
                 if (Directory.GetFiles(folder, "*." + extension).Length == 0)
                     continue;
 
-                string arguments = Config.ExtractToolArguments.Replace('\\', Path.DirectorySeparatorChar);
-                arguments = arguments.Replace("<DIROUT>", "\"" + folder + "\"").Replace("<DIRFROM>", "\"" + folder + "\"").Replace("<EXT>", extension);
-
-                ProcessStartInfo startInfo = new ProcessStartInfo(tool, arguments);
+                ProcessStartInfo startInfo = new ProcessStartInfo(tool, arguments.Replace("<EXT>", extension));
                 startInfo.UseShellExecute = false;
                 startInfo.RedirectStandardOutput = true;
                 using (Process process = Process.Start(startInfo))
