@@ -31,7 +31,7 @@ namespace TLExtract
             return regexMatch.Value;
         }
 
-        public static string getSeasonEpisodeFormated(string str, string formula, string seasonPattern, string episodePatterm)
+        public static string getSeasonEpisodeFormated(string str, string formula, string seasonPattern, string episodePattern)
         {
             int season = getSeason(str, formula);
             int episode = getEpisode(str, formula);
@@ -41,7 +41,7 @@ namespace TLExtract
             if (season == 0 && episode == 0)
                 return string.Empty;
 
-            return getSeasonRename(seasonPattern, season.ToString()) + getEpisodeRename(episodePatterm, episode.ToString());
+            return getSeasonRename(seasonPattern, season.ToString()) + getEpisodeRename(episodePattern, episode.ToString());
         }
 
         public static string getSeasonEpisodeFormated(string str, string formula)
