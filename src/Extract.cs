@@ -67,7 +67,7 @@ namespace TLExtract
                 {
                     File.Move(result.filename, Path.Combine(folder, rename + Path.GetExtension(result.filename)));
                     File.Move(result.subtitle, Path.Combine(folder, rename + Path.GetExtension(result.subtitle)));
-                    results.AddFileRenamed(result.episodeSession, result.filename, rename);
+                    results.AddFileRenamed(result.seasonEpisode, result.filename, rename);
                 }
                 catch (Exception ex)
                 {

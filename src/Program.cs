@@ -36,7 +36,7 @@ namespace TLExtract
 
             Console.Write(results.Output);
             foreach (ResultProcess result in results)
-                Console.WriteLine(result.episodeSession + "  " + result.filename + "  " + result.subtitle + "  " + result.rename + (result.error ? "  " + result.errorMsg : string.Empty));
+                Console.WriteLine(result.seasonEpisode + "  " + result.filename + "  " + result.subtitle + "  " + result.rename + (result.error ? "  " + result.errorMsg : string.Empty));
             return 0;
         }
     }

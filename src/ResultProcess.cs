@@ -8,7 +8,7 @@ namespace TLExtract
         /// <summary>
         /// Key used to merge entries for the same episode, compared without regard to case.
         /// </summary>
-        public string episodeSession;
+        public string seasonEpisode;
         public string filename;
         public string rename;
         public string subtitle;
@@ -17,7 +17,7 @@ namespace TLExtract
 
         public ResultProcess(string epi, string file, string sub, string ren) 
         {
-            episodeSession = epi;
+            seasonEpisode = epi;
             filename = file;
             subtitle = sub;
             rename = ren;
@@ -37,7 +37,7 @@ namespace TLExtract
             foreach (ResultProcess result in this)
             {
                 // Every entry with a matching key is updated, not just the first.
-                if (result.episodeSession.ToLower() == epi.ToLower())
+                if (result.seasonEpisode.ToLower() == epi.ToLower())
                 {
 
                     add = false;

@@ -72,7 +72,7 @@ namespace TLExtract.Tests
             ResultProcess error = Assert.Single(results, result => result.error);
             Assert.Equal(Path.Combine(folder, "Serie.S01E01.avi"), error.filename);
             Assert.Equal("Serie - S01E01", error.rename);
-            Assert.Equal("Serie - S01E02", results.Single(result => result.episodeSession == "S01E02").rename);
+            Assert.Equal("Serie - S01E02", results.Single(result => result.seasonEpisode == "S01E02").rename);
             Assert.Null(results.Output);
             Assert.Equal(new[] { "Serie - S01E01.avi", "Serie - S01E02.avi", "Serie - S01E02.srt", "Serie.S01E01.avi", "Serie.S01E01.srt", "Serie.S01E03.avi" }, Files());
         }
